@@ -1,0 +1,35 @@
+using System.Xml.Serialization;
+
+public class LanguageXMLColumns
+{	
+	[XmlAttribute("StringID")]
+	public string StringID;
+	[XmlAttribute("EN")]
+	public string EN;
+	[XmlAttribute("FR")] 
+	public string FR;
+	[XmlAttribute("ES")] 
+	public string ES;
+	[XmlAttribute("DE")] 
+	public string DE;
+	[XmlAttribute("IT")] 
+	public string IT;
+	[XmlAttribute("RU")] 
+	public string RU;
+	[XmlAttribute("JA")] 
+	public string JA;
+	[XmlAttribute("KO")] 
+	public string KO;
+	[XmlAttribute("ZH")] 
+	public string ZH;
+	[XmlAttribute("SV")]
+	public string SV;
+	[XmlAttribute("TH")]
+	public string TH;
+	[XmlAttribute("PL")]
+	public string PL;
+	[XmlAttribute("PT")]
+	public string PT;
+	[XmlAttribute("AR")]
+	public string AR;
+}

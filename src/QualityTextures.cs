@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class QualityTextures : MonoBehaviour {
+
+    public Sprite[] textures;
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SuportedFonts : MonoBehaviour {
+	
+	public Font [] fontGui;
+	public Font [] fontScena;
+	public Font [] fontInterfete;
+	public Material[] materialFontScena; 
+}
