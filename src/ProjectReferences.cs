@@ -122,6 +122,7 @@ public class ProjectReferences : MonoBehaviour
         TimeManagerRef = scriptsHolderRef.GetComponent<TimeManager>();
         SoundManagerRef = scriptsHolderRef.GetComponent<SoundManager>();
         SuportedFontsRef = scriptsHolderRef.GetComponent<SuportedFonts>();
+        AdvertisementManagerRef = scriptsHolderRef.GetComponent<AdvertisementManager>();
         #endregion
 
         MainCameraRef = GameObject.Find("Main Camera");

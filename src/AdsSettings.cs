@@ -1,0 +1,3 @@
+public class AdsSettings {
+	public static string bannerInterface = "banner_interface";
+}

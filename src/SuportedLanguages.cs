@@ -1,0 +1,16 @@
+public enum SuportedLanguages {
+	EN,
+	FR,
+	ES,
+	DE,
+	IT,
+	RU,
+	JA,
+	KO,
+	ZH,
+	SV,
+	TH,
+	PL,
+	PT,
+	AR
+}
