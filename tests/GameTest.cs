@@ -35,3 +35,22 @@ public abstract class GameTest : IDisposable
 
 	protected static void NoErrors() { Assert.Empty(Engine.Errors); }
 }
+
+public abstract class RecordsTest : GameTest
+{
+	/// <summary>Writes level times (index 1..15) through SaveManager, as earlier runs would have.</summary>
+	protected void SaveTimes(params float[] times)
+	{
+		Engine.Start(Prefs, "InterfacesScene");
+		float[] all = new float[16];
+		times.CopyTo(all, 1);
+		SaveManager.Save(SaveManager.SavedItems.LevelTime, all);
+		Engine.Stop();
+	}
+
+	protected static void ClickAndWait(string path, float seconds = 3)
+	{
+		Engine.Click(path);
+		Engine.Wait(seconds);
+	}
+}
