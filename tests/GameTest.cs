@@ -53,4 +53,25 @@ public abstract class RecordsTest : GameTest
 		Engine.Click(path);
 		Engine.Wait(seconds);
 	}
+
+	/// <summary>From the title to the playable level (or the one picked in level select), through
+	/// the screens on the way; the tutorial is closed and the car moved to the start line.</summary>
+	protected void EnterLevel(int pick = 0)
+	{
+		StartToTitle();
+		ClickAndWait("Button_Play");
+		while (!GameObject.Find("LevelSelect")) ClickAndWait("Button_StartGame");
+		if (pick > 0) Engine.Click("LevelSelect/Level" + ((pick - 1) % 5 + 1) + "/Slot");
+		ClickAndWait("Button_StartGame", 4);
+		Assert.StartsWith("Level_", Application.loadedLevelName);
+		if (GameObject.Find("Tutorial(Clone)")) Engine.Tap();
+		Engine.Move("MainCar", 0, 0.6f, 10);
+		Engine.Wait(0.5f);
+	}
+
+	protected static void Finish(float seconds = 4)
+	{
+		Engine.Move("MainCar", 0, 0.6f, 150);
+		Engine.Wait(seconds);
+	}
 }

@@ -372,6 +372,9 @@ namespace UnityEngine
 				if (sprite != null) s.Append(" sprite=" + (sprite.sprite ? sprite.sprite.name : "none"));
 				if (renderer != null && !renderer.enabled) s.Append(" hidden");
 				if (renderer != null && renderer.material && renderer.material.textureOffset.x != 0) s.Append(" offset=" + renderer.material.textureOffset);
+				WheelCollider wheel = go.GetComponent<WheelCollider>();
+				if (wheel != null && (wheel.motorTorque != 0 || wheel.brakeTorque != 0)) s.Append(string.Format(CultureInfo.InvariantCulture, " motorTorque={0} brakeTorque={1}", wheel.motorTorque, wheel.brakeTorque));
+				if (go.rigidbody != null && go.rigidbody.torque != Vector3.zero) s.Append(" torque=" + go.rigidbody.torque);
 				if (go.transform.localScale != Vector3.one) s.Append(" scale=" + go.transform.localScale);
 				if (go.transform.localEulerAngles != Vector3.zero) s.Append(" rotation=" + go.transform.localEulerAngles);
 				foreach (Behaviour b in go.components.OfType<Behaviour>()) if (!b.enabled) s.Append(" " + b.GetType().Name + ":off");

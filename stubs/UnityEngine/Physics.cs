@@ -39,7 +39,8 @@ namespace UnityEngine
 		public Vector3 velocity, centerOfMass;
 		public bool isKinematic;
 		public void AddForce(Vector3 force) { }
-		public void AddTorque(float x, float y, float z) { }
+		internal Vector3 torque;
+		public void AddTorque(float x, float y, float z) { torque = new Vector3(x, y, z); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { }
 	}
 
