@@ -52,11 +52,12 @@ namespace UnityEngine
 			Write(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
-		/// <summary>Resets the engine and the game's static state, opens the prefs file and loads the first
-		/// build scene (or the one named). The device language comes from LANG unless given.</summary>
+		/// <summary>Resets the engine and the game's static state (not the SystemInfo the host set), opens
+		/// the prefs file and loads the first build scene (or the one named). The device language comes
+		/// from LANG unless given.</summary>
 		public static void Start(string prefsFile, string scene = null, RuntimePlatform platform = RuntimePlatform.WindowsEditor, string lang = null)
 		{
-			Reset();
+			Clear();
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			Application.platform = platform;
 			Application.systemLanguage = Language(lang ?? Environment.GetEnvironmentVariable("LANG") ?? "");
@@ -76,6 +77,13 @@ namespace UnityEngine
 		/// back to the values they had before the first start.</summary>
 		public static void Reset()
 		{
+			Clear();
+			SystemInfo.deviceType = DeviceType.Desktop; SystemInfo.graphicsDeviceVendor = "NVIDIA Corporation"; SystemInfo.graphicsDeviceName = "NVIDIA GeForce GTX 1060";
+		}
+
+		// Everything but the device the host describes (SystemInfo).
+		static void Clear()
+		{
 			if (statics == null) statics = Snapshot();
 			foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, Duplicate(s.Value));
 			roots.Clear(); timers.Clear(); routines.Clear(); destroys.Clear(); guiLabels.Clear(); oneShots.Clear(); touching.Clear();
@@ -87,7 +95,6 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear(); PlayerPrefs.file = null;
 			Random.source = new System.Random(1);
 			RenderSettings.fog = true; QualitySettings.level = 1; Screen.sleepTimeout = 0; Handheld.activityIndicator = false; Handheld.vibrations = 0;
-			SystemInfo.deviceType = DeviceType.Desktop; SystemInfo.graphicsDeviceVendor = "NVIDIA Corporation"; SystemInfo.graphicsDeviceName = "NVIDIA GeForce GTX 1060";
 			buildScenes = new List<KeyValuePair<string, string>>();
 			foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scenes", "BuildSettings.txt")))
 			{
@@ -345,12 +352,15 @@ namespace UnityEngine
 		/// <summary>The application loses focus (true) or gets it back (false).</summary>
 		public static void Pause(bool paused) { foreach (MonoBehaviour b in Scripts()) if (Runs(b)) Send(b, "OnApplicationPause", paused); }
 
-		/// <summary>Presses the OnGUI button with that label in the next frame; false when none had it.</summary>
+		/// <summary>Presses the OnGUI button with that label in the next frame, then runs one more so
+		/// that the labels show the result; false when no button had that label.</summary>
 		public static bool Gui(string label)
 		{
 			guiPress = label;
 			Frame();
-			return guiLabels.Contains("[" + label + "]");
+			bool found = guiLabels.Contains("[" + label + "]");
+			Frame();
+			return found;
 		}
 
 		/// <summary>Ends the run as the player does: the prefs are written.</summary>
