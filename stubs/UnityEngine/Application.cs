@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string loadedLevelName;
-		internal static int loadedLevel;
 		internal static string levelToLoad;
 		internal static bool quit;
 

@@ -268,7 +268,6 @@ namespace UnityEngine
 			List<GameObject> built = SceneText.Build(Path.Combine(AppContext.BaseDirectory, "Scenes", buildScenes[index].Value + ".scene"), true);
 			roots.AddRange(built);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			Time.timeSinceLevelLoad = 0;
 			foreach (GameObject go in built) if (go.active) AwakeTree(go);
 			foreach (MonoBehaviour b in Scripts()) if (Runs(b)) Send(b, "OnLevelWasLoaded", index);
