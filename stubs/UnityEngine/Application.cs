@@ -8,8 +8,8 @@ using System.IO;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android }
-	public enum SystemLanguage { Arabic, Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Swedish, Thai, Unknown }
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum SystemLanguage { Arabic, Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Swedish, Thai }
+	public enum DeviceType { Handheld, Console, Desktop }
 	public enum NPOTSupport { None, Restricted, Full }
 
 	public static class Application

@@ -131,14 +131,14 @@ namespace UnityEngine
 
 		// ---- objects and messages ----
 
-		internal static IEnumerable<GameObject> Objects(bool activeOnly)
+		internal static IEnumerable<GameObject> Objects()
 		{
 			Stack<Transform> stack = new Stack<Transform>();
 			for (int i = roots.Count - 1; i >= 0; i--) stack.Push(roots[i].transform);
 			while (stack.Count > 0)
 			{
 				Transform t = stack.Pop();
-				if (t.destroyed || (activeOnly && !t.gameObject.active)) continue;
+				if (t.destroyed || !t.gameObject.active) continue;
 				yield return t.gameObject;
 				for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
 			}
@@ -147,7 +147,7 @@ namespace UnityEngine
 		internal static List<Component> Components(Type type)
 		{
 			List<Component> list = new List<Component>();
-			foreach (GameObject go in Objects(true).ToList())
+			foreach (GameObject go in Objects().ToList())
 				foreach (Component c in go.components)
 					if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
 			return list;
@@ -370,7 +370,7 @@ namespace UnityEngine
 		{
 			StringBuilder s = new StringBuilder();
 			s.AppendLine("scene: " + Application.loadedLevelName + string.Format(CultureInfo.InvariantCulture, "  time: {0:0.00}  timeScale: {1}  quality: {2}  fog: {3}", Time.time, Time.timeScale, QualitySettings.level, RenderSettings.fog));
-			foreach (GameObject go in Objects(true))
+			foreach (GameObject go in Objects())
 			{
 				if (!go.activeInHierarchy) continue;
 				s.Append(PathOf(go));

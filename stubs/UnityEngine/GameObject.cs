@@ -61,7 +61,7 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Trim('/').Split('/');
-			foreach (GameObject go in Engine.Objects(true))
+			foreach (GameObject go in Engine.Objects())
 			{
 				if (go.name != path[0] || (name.StartsWith("/") && go.transform.parent != null)) continue;
 				Transform t = path.Length == 1 ? go.transform : go.transform.FindChild(string.Join("/", path, 1, path.Length - 1));

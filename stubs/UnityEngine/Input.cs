@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, LeftAlt }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, LeftAlt }
+	public enum TouchPhase { Began, Stationary, Ended }
 
 	public struct Touch
 	{
