@@ -34,6 +34,12 @@ public abstract class GameTest : IDisposable
 	protected static string Text(string path) { return GameObject.Find(path).GetComponent<TextMesh>().text; }
 
 	protected static void NoErrors() { Assert.Empty(Engine.Errors); }
+
+	protected static void EscapeAndWait(float seconds = 1)
+	{
+		Engine.Key(KeyCode.Escape);
+		Engine.Wait(seconds);
+	}
 }
 
 public abstract class RecordsTest : GameTest

@@ -148,10 +148,8 @@ public class LevelTests : RecordsTest
 		Assert.Equal(time, ProjectReferences.TimeManagerRef.GetFloatTime(), 2);
 		ClickAndWait("Resume", 1);
 		Assert.Equal(1f, Time.timeScale);
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
+		EscapeAndWait();
+		EscapeAndWait();
 		Assert.False(Shown("PopupInGame"));
 		Engine.Pause(true);
 		Engine.Wait(1);

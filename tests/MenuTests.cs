@@ -20,13 +20,10 @@ public class MenuTests : RecordsTest
 		Assert.Equal(new[] { "Button_HUD", "Button_HUD" }, Engine.Sounds);
 		ClickAndWait("Button_Sound", 1);
 		Assert.True(Shown("PopupSettings"));
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
+		EscapeAndWait();
+		EscapeAndWait();
 		Assert.True(Shown("PopupExit"));
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
+		EscapeAndWait();
 		ClickAndWait("Button_Play");
 		Assert.True(Shown("StoryScreen/Loc0_Unlocked") && Shown("StoryScreen/Loc1") && Shown("StoryScreen/Loc2"));
 		Assert.False(Shown("StoryScreen/Loc0") || Shown("StoryScreen/Loc1_Unlocked"));
@@ -74,16 +71,13 @@ public class MenuTests : RecordsTest
 	public void ExitQuitsAndCloseBringsTheTitleBack()
 	{
 		StartToTitle();
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
+		EscapeAndWait();
 		ClickAndWait("ClosePopup", 1);
 		Assert.False(Shown("PopupExit"));
 		ClickAndWait("Button_Sound", 1);
 		Assert.True(Shown("PopupSettings"));
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(1);
+		EscapeAndWait();
+		EscapeAndWait();
 		ClickAndWait("Exit", 1);
 		Assert.True(Engine.HasQuit);
 		NoErrors();
@@ -116,8 +110,7 @@ public class MenuTests : RecordsTest
 		ClickAndWait("Button_StartGame");
 		Assert.True(Shown("LevelSelect"));
 
-		Engine.Key(KeyCode.Escape);
-		Engine.Wait(3);
+		EscapeAndWait(3);
 		ClickAndWait("Button_Play");
 		Assert.True(Shown("LevelSelect"));
 		NoErrors();
