@@ -76,6 +76,7 @@ namespace UnityEngine
 		public float speed = 1;
 		internal float normalizedTime;
 		bool jumped;
+		[NonSerialized] List<KeyValuePair<string, float>> timeline;
 
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
@@ -89,7 +90,7 @@ namespace UnityEngine
 			normalizedTime = Math.Min(1, from + deltaTime * speed / length);
 			float to = normalizedTime;
 			jumped = false;
-			foreach (KeyValuePair<string, float> e in Animation.Timeline(events))
+			foreach (KeyValuePair<string, float> e in timeline ?? (timeline = Animation.Timeline(events)))
 			{
 				if (e.Value <= from || e.Value > to || !this || !enabled) continue;
 				gameObject.SendMessage(e.Key);

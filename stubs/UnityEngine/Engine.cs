@@ -372,7 +372,6 @@ namespace UnityEngine
 			s.AppendLine("scene: " + Application.loadedLevelName + string.Format(CultureInfo.InvariantCulture, "  time: {0:0.00}  timeScale: {1}  quality: {2}  fog: {3}", Time.time, Time.timeScale, QualitySettings.level, RenderSettings.fog));
 			foreach (GameObject go in Objects())
 			{
-				if (!go.activeInHierarchy) continue;
 				s.Append(PathOf(go));
 				TextMesh text = go.GetComponent<TextMesh>();
 				SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();

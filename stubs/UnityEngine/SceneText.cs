@@ -130,10 +130,13 @@ namespace UnityEngine
 				for (int i = 0; i < items.Length; i++) array.SetValue(Convert(Unquote(items[i].Trim()), type.GetElementType(), roots, file), i);
 				return array;
 			}
-			float[] n = value.Split(',').Select(v => float.TryParse(v, NumberStyles.Float, inv, out float f) ? f : 0).ToArray();
-			if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
-			if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
-			if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
+			if (type.IsValueType)
+			{
+				float[] n = value.Split(',').Select(v => float.TryParse(v, NumberStyles.Float, inv, out float f) ? f : 0).ToArray();
+				if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+				if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+				return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
+			}
 			if (value.StartsWith("@"))
 			{
 				string path = value.Substring(1);
