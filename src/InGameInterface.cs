@@ -17,6 +17,7 @@ public class InGameInterface : MonoBehaviour {
 	private void Start () {
 		ProjectReferences.GameManagerRef.CalculateLevelTimes(ProjectReferences.currentLevel,out prevTimeZone,out totalTimeZone, true);
 		currentTime = prevTimeZone;
+		zone=(ProjectReferences.currentLevel-1)/5;
 
 		if (ProjectReferences.currentLevel < 6) {
 			Destroy(coolDownBar.parent.gameObject);

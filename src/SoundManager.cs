@@ -161,15 +161,14 @@ public class SoundManager: MonoBehaviour {
 	
 	public void AddMinigunSound(string sound,bool loop=true){
 		try{
-			soundName=LoadSoundByName (sound, "Sounds");
 			if(minigunAudioSource==null){
 				minigunAudioSource=cameraRef.AddComponent<AudioSource> ();	
 			}
-			minigunAudioSource.clip=(AudioClip)soundName;
+			minigunAudioSource.clip=(AudioClip)LoadSoundByName (sound, "Sounds");
 			minigunAudioSource.loop=loop;
 			minigunAudioSource.playOnAwake=false;
 		}catch{
-			Debug.Log ("something is wrong with "+soundName.name);
+			Debug.Log ("something is wrong with "+sound);
 		}	
 	}	
 	

@@ -62,6 +62,7 @@ public class LevelTests : RecordsTest
 		SaveTimes(30, 30, 30, 30, 30);
 		EnterLevel();
 		Assert.Equal("Level_06", Application.loadedLevelName);
+		Assert.StartsWith("CITY: ", Text("InGameInterface(Clone)/LevelTime"));
 		Engine.Hold(KeyCode.Space);
 		Engine.Wait(2);
 		Assert.InRange(GunManager.coolDown, 20, 40);
@@ -84,6 +85,8 @@ public class LevelTests : RecordsTest
 		SaveTimes(30, 30, 30, 30, 30, 30, 30, 30, 30, 30);
 		EnterLevel();
 		Assert.Equal("Level_11", Application.loadedLevelName);
+		Engine.Wait(2);
+		Assert.Equal("Music_Ingame02", ProjectReferences.SoundManagerRef.loopAudioSource.clip.name);
 		Engine.Hold(KeyCode.Space);
 		Engine.Wait(1);
 		Assert.True(Shown("MainBullet(Clone)"));
