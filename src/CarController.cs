@@ -279,7 +279,8 @@ public class CarController : MonoBehaviour {
 		}
 		
 		if(inputer.brake > 0){
-			brakeTime+=Time.deltaTime;
+			if(wheel == wheelFL)
+				brakeTime+=Time.deltaTime;
 			
 			if(brakeTime>3){
 				torque = -engine.force/2;

@@ -74,7 +74,7 @@ public class ClickManager : MonoBehaviour {
 						touchClicked = true;
 					}
 					hoverObject = hit.collider.name;
-					touchStarted = true;
+					touchPressed = true;
 				}
 			}
 			

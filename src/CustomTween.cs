@@ -59,7 +59,7 @@ public class CustomTween : MonoBehaviour {
 		Hashtable tweenHash = new Hashtable ();
 		
 		if (customPath.Length == 1) {
-			tweenHash.Add ("position", customPath);
+			tweenHash.Add ("position", customPath[0]);
 		} else {
 			tweenHash.Add ("path", customPath);
 		}

@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour {
 		if (levelsCount == 10) {
 			float currentZoneTime1;
 			float maxZoneTime1;
-			ProjectReferences.GameManagerRef.CalculateLevelTimes(ProjectReferences.currentLevel, out currentZoneTime1, out maxZoneTime1, false);
+			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime1, out maxZoneTime1, false);
 		
 			if(currentZoneTime1 < maxZoneTime1){
 				Debug.Log ("ALOW NEXT ZONE");
@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour {
 		if (levelsCount == 15) {
 			float currentZoneTime2;
 			float maxZoneTime2;
-			ProjectReferences.GameManagerRef.CalculateLevelTimes(ProjectReferences.currentLevel, out currentZoneTime2, out maxZoneTime2, false);
+			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime2, out maxZoneTime2, false);
 			
 			if(currentZoneTime2 < maxZoneTime2){
 				Debug.Log ("GAME Coplete");

@@ -11,7 +11,7 @@ public class LanguageDetection : MonoBehaviour {
 			return SuportedLanguages.FR;
 		else if (Application.systemLanguage == SystemLanguage.Spanish)
 			return SuportedLanguages.ES;
-		else if(Application.systemLanguage == SystemLanguage.Chinese)
+		else if(Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
 			return SuportedLanguages.ZH;
 		else if (Application.systemLanguage == SystemLanguage.Japanese)
 			return SuportedLanguages.JA;

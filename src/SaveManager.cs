@@ -103,8 +103,8 @@ public class SaveManager : MonoBehaviour {
 		if (!PlayerPrefs.HasKey (itemToLoad.ToString ()) ) {
 			Debug.Log("Error: "+itemToLoad.ToString()+" does not exist-> set default value");
 			float[] holder=new float[length];
-			PlayerPrefs.Save();
 			PlayerPrefsX.SetFloatArray(itemToLoad.ToString(),holder);
+			PlayerPrefs.Save();
 			
 		}
 		returnValue=PlayerPrefsX.GetFloatArray (itemToLoad.ToString ());

@@ -11,7 +11,7 @@ public class SoundManager: MonoBehaviour {
 	public  AudioSource loopAudioSource,fxAudioSource,engineAudioSource,minigunAudioSource;
 	public float fadeInTime,fadeOutTime;
 	
-	bool  fadeOutLoop, fadeIn,fadeOutComplete, startNewLoop,stopAllSounds,fadeOutFx,canStartSound,fadeOutEngine;
+	bool  fadeOutLoop, fadeIn,fadeOutComplete, startNewLoop,stopAllSounds,fadeOutFx,canStartSound,fadeOutEngine,loopNewSound;
 	UnityEngine.Object soundName;
 	
 	float maxVolume;
@@ -67,7 +67,7 @@ public class SoundManager: MonoBehaviour {
 			fadeOutComplete=false;
 			startNewLoop=false;
 			fadeIn=true;
-			StartLoopSound(true);
+			StartLoopSound(loopNewSound);
 		}	
 		 
 		if(!fadeIn && !fadeOutLoop && !stopAllSounds && !fadeOutFx && !fadeOutEngine){
@@ -81,7 +81,7 @@ public class SoundManager: MonoBehaviour {
 				minigunAudioSource.volume=fxVolume;
 			}			
 			if(loopAudioSource){
-				loopAudioSource.volume=musicVolume;
+				loopAudioSource.volume=maxVolume*musicVolume;
 			}
 		}
 	}
@@ -107,6 +107,7 @@ public class SoundManager: MonoBehaviour {
 		try{ 
 			soundName=LoadSoundByName(sound,"Sounds");
 			maxVolume=_maxVolume;
+			loopNewSound=loop;
 			if(loopAudioSource==null){
 				
 				loopAudioSource=cameraRef.AddComponent<AudioSource>();	
@@ -117,8 +118,7 @@ public class SoundManager: MonoBehaviour {
 			}
 			if(!_fadeIn){
 				StartLoopSound(loop);
-			}
-			if(loopAudioSource.isPlaying){
+			}else if(loopAudioSource.isPlaying){
 				fadeOutLoop=true;
 				fadeOutComplete=false;
 				startNewLoop=true;
@@ -237,7 +237,7 @@ public class SoundManager: MonoBehaviour {
 	}
 	public void StopSoundsWithFade(){
 		Debug.Log("STOP SOUNDS WITH FADE");
-		canStartSound=false;
+		canStartSound=loopAudioSource==null && fxAudioSource==null && engineAudioSource==null;
 		if(loopAudioSource!=null){
 			fadeOutLoop=true;
 		}
@@ -271,6 +271,8 @@ public class SoundManager: MonoBehaviour {
 				loopAudioSource.Stop();
 				loopAudioSource.clip=null;
 			}
+		}catch{}
+		try{
 			fxAudioSource.volume=0;
 			if(fxAudioSource.isPlaying){
 				fxAudioSource.Stop();

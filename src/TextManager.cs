@@ -84,7 +84,7 @@ public class TextManager
 						
 					for(int i = 0;i<words.Length;i++)//for each word
 					{		
-						s2+=words[i];
+						s2+=words[i]+" ";
 									
 						mesh.text=s2;
 						
@@ -179,7 +179,7 @@ public class TextManager
 						
 				for(int i = 0;i<words.Length;i++)//for each word
 				{		
-					s2+=words[i];
+					s2+=words[i]+" ";
 									
 					mesh.text=s2;
 						
@@ -286,7 +286,7 @@ public class TextManager
 						
 				for(int i = 0;i<words.Length;i++)//for each word
 				{		
-					s2+=words[i];
+					s2+=words[i]+" ";
 									
 					mesh.text=s2;
 						

@@ -43,7 +43,7 @@ public class LevelTests : RecordsTest
 		Engine.Release(KeyCode.UpArrow);
 		Engine.Release(KeyCode.LeftArrow);
 		Engine.Hold(KeyCode.DownArrow);
-		Engine.Wait(0.3f);
+		Engine.Wait(1);
 		Assert.Equal(new[] { 0f, 200f }, new[] { wheel.motorTorque, wheel.brakeTorque });
 		Engine.Wait(3);
 		Assert.Equal(new[] { -150f, 0f }, new[] { wheel.motorTorque, wheel.brakeTorque });
@@ -194,6 +194,18 @@ public class LevelTests : RecordsTest
 		ProjectReferences.currentLevel = done;
 		GameManager.MakeDecision();
 		Assert.Equal(new object[] { playable, closed, done == 15 && !closed }, new object[] { ProjectReferences.playableLevel, ProjectReferences.dontAllowNextZone, ProjectReferences.showTitleScreen });
+	}
+
+	[Theory]
+	[InlineData(10)]
+	[InlineData(15)]
+	public void ReplayingAnEarlierZoneJudgesTheLastZoneDone(int done)
+	{
+		StartToTitle();
+		for (int i = 1; i <= done; i++) ProjectReferences.levelTime[i] = i > done - 5 ? 60 : 30;
+		ProjectReferences.currentLevel = 3;
+		GameManager.MakeDecision();
+		Assert.Equal(new object[] { done, true, false }, new object[] { ProjectReferences.playableLevel, ProjectReferences.dontAllowNextZone, ProjectReferences.gameComplete });
 	}
 
 	[Fact]

@@ -32,6 +32,17 @@ public class MenuTests : RecordsTest
 	}
 
 	[Fact]
+	public void AFingerOnATitleButtonHoversItAndClicksOnLift()
+	{
+		Engine.Start(Prefs, null, RuntimePlatform.Android);
+		Engine.Wait(3);
+		Engine.Touch("Button_Facebook", 0.5f);
+		Assert.Equal(new[] { "Button_HUD" }, Engine.Sounds);
+		Assert.Equal("Button_Facebook_Hover", GameObject.Find("Button_Facebook").GetComponent<SpriteRenderer>().sprite.name);
+		NoErrors();
+	}
+
+	[Fact]
 	public void SettingsChangeVolumesLanguageAndQuality()
 	{
 		StartToTitle();

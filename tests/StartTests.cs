@@ -27,6 +27,10 @@ public class StartTests : GameTest
 	[Fact]
 	public void DeviceLanguageIsUsedUntilALanguageIsSaved()
 	{
+		StartToTitle("zh_TW.UTF-8");
+		Assert.Equal("开始", Text("Button_PlayText"));
+		File.Delete(Prefs);
+
 		StartToTitle("fr_FR.UTF-8");
 		Assert.Equal("Jouer", Text("Button_PlayText"));
 		SaveManager.Save(SaveManager.SavedItems.Lang, "DE");

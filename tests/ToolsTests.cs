@@ -90,7 +90,6 @@ public class ToolsTests : RecordsTest
 		}
 		Assert.Equal(Enum.GetValues(typeof(SuportedLanguages)).Cast<SuportedLanguages>().Concat(new[] { SuportedLanguages.EN }), seen);
 
-		Engine.Start(Prefs, "LanguageChecker");
 		LanguageChecker checker = GameObject.Find("CheckedText").GetComponent<LanguageChecker>();
 		checker.autoChangeLanguage = false;
 		checker.currentLanguage = SuportedLanguages.PL;
@@ -111,7 +110,7 @@ public class ToolsTests : RecordsTest
 		Engine.Gui("Read text 2");
 		Assert.Contains("Result-> Goodbye", Engine.Show());
 		Engine.Gui("Read 3d text");
-		Assert.Equal("This text is long enough to be cut \ninto several lines ", DemoText().text);
+		Assert.Equal("This text is long enough to \nbe cut into several lines ", DemoText().text);
 		NoErrors();
 	}
 
@@ -202,6 +201,12 @@ public class ToolsTests : RecordsTest
 		Engine.Wait(1.5f);
 		Assert.Equal("Music_Ingame01", sound.loopAudioSource.clip.name);
 		Assert.Equal(1f, sound.loopAudioSource.volume);
+		sound.AddLoopSound("Music_Ingame02", false);
+		Engine.Wait(0.3f);
+		Assert.Equal(new object[] { "Music_Ingame02", 1f }, new object[] { sound.loopAudioSource.clip.name, sound.loopAudioSource.volume });
+		sound.AddLoopSound("Music_Ingame01", true, 0.5f, false);
+		Engine.Wait(2);
+		Assert.Equal(new object[] { "Music_Ingame01", false, 0.5f }, new object[] { sound.loopAudioSource.clip.name, sound.loopAudioSource.loop, sound.loopAudioSource.volume });
 
 		sound.AddEngineSound("EngineLoop");
 		sound.StopSoundsWithFade();

@@ -62,7 +62,7 @@ public class iTween : MonoBehaviour
 		}
 		from = Current();
 		object given = args[kind == "move" ? "position" : kind == "scale" ? "scale" : "rotation"];
-		path = args["path"] as Vector3[] ?? given as Vector3[];
+		path = args["path"] as Vector3[];
 		if (given is Transform) given = kind == "move" ? ((Transform)given).position : kind == "scale" ? ((Transform)given).localScale : ((Transform)given).eulerAngles;
 		to = given is Vector3 ? (Vector3)given : new Vector3(Number(args, "x", from.x), Number(args, "y", from.y), Number(args, "z", from.z));
 		if (path != null) to = path[path.Length - 1];

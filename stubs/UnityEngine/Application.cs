@@ -8,7 +8,7 @@ using System.IO;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android }
-	public enum SystemLanguage { Arabic, Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Swedish, Thai }
+	public enum SystemLanguage { Arabic, Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Swedish, Thai, ChineseSimplified, ChineseTraditional }
 	public enum DeviceType { Handheld, Console, Desktop }
 	public enum NPOTSupport { None, Restricted, Full }
 

@@ -70,6 +70,7 @@ namespace UnityEngine
 		{
 			string[] codes = { "ar", "zh", "en", "fr", "de", "it", "ja", "ko", "pl", "pt", "ru", "es", "sv", "th" };
 			int i = Array.IndexOf(codes, lang.Length >= 2 ? lang.Substring(0, 2).ToLowerInvariant() : "");
+			if (i == 1) return Array.IndexOf(new[] { "TW", "HK", "MO" }, lang.Length >= 5 ? lang.Substring(3, 2).ToUpperInvariant() : "") < 0 ? SystemLanguage.ChineseSimplified : SystemLanguage.ChineseTraditional;
 			return i < 0 ? SystemLanguage.English : (SystemLanguage)i;
 		}
 

@@ -112,6 +112,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) { Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = -1 }); }
+		public void CancelInvoke(string methodName) { Engine.timers.RemoveAll(t => t.owner == this && t.method == methodName); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
