@@ -18,7 +18,6 @@ public class DeviceChecking : MonoBehaviour
 	{
 		bool highLoad = false;
 
-		highLoad = false;
 		// For example, "Adreno (TM) 320" gives 320, which is above 205.
 		int finalGrade = GetNumberFromString (SystemInfo.graphicsDeviceName);
 		
@@ -91,8 +90,7 @@ public class DeviceChecking : MonoBehaviour
 		}
 		string num = operatingSystem.Substring (i + 4, 2);
 		int apiNum = 0;
-		bool woRes = int.TryParse (num, out apiNum);
-		if (woRes) {
+		if (int.TryParse (num, out apiNum)) {
 			return apiNum;
 		} else {
 			return -1;

@@ -47,8 +47,6 @@ public class SoundManager: MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {	
-		try{
-		}catch{}
 		if(fadeOutLoop){
 			FadeOutSound(loopAudioSource,fadeOutTime);	
 		}	
@@ -212,9 +210,9 @@ public class SoundManager: MonoBehaviour {
 					fxAudioSource.volume=maxVolume * fxVolume;
 				}
 				if(!loop){
-					fxAudioSource.PlayOneShot((AudioClip)_sound,fxAudioSource.volume);
+					fxAudioSource.PlayOneShot(_sound,fxAudioSource.volume);
 				}else {
-					fxAudioSource.clip=(AudioClip)_sound;
+					fxAudioSource.clip=_sound;
 					fxAudioSource.loop=true;
 					fxAudioSource.playOnAwake=true;
 					fxAudioSource.Play();		
