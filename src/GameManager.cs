@@ -41,13 +41,13 @@ public class GameManager : MonoBehaviour {
 		}
 
 		if (levelsCount == 5) {
-			float currentLevelTime;
-			float maxLevelTime;
+			float currentZoneTime;
+			float maxZoneTime;
 			// currentLevel here is still the level just played. With excludeCurrentLevel false,
 			// all five times in its zone are summed.
-			ProjectReferences.GameManagerRef.CalculateLevelTimes(ProjectReferences.currentLevel, out currentLevelTime, out maxLevelTime, false);
+			ProjectReferences.GameManagerRef.CalculateLevelTimes(ProjectReferences.currentLevel, out currentZoneTime, out maxZoneTime, false);
 		
-			if(currentLevelTime < maxLevelTime){
+			if(currentZoneTime < maxZoneTime){
 				Debug.Log ("ALOW NEXT ZONE");
 				ProjectReferences.playableLevel = 6;
 			} else{
@@ -62,11 +62,11 @@ public class GameManager : MonoBehaviour {
 			ProjectReferences.playableLevel = levelsCount + 1;
 		}
 		if (levelsCount == 10) {
-			float currentZoneTime1;
-			float maxZoneTime1;
-			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime1, out maxZoneTime1, false);
+			float currentZoneTime;
+			float maxZoneTime;
+			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime, out maxZoneTime, false);
 		
-			if(currentZoneTime1 < maxZoneTime1){
+			if(currentZoneTime < maxZoneTime){
 				Debug.Log ("ALOW NEXT ZONE");
 				ProjectReferences.playableLevel = 11;
 			} else{
@@ -81,11 +81,11 @@ public class GameManager : MonoBehaviour {
 			ProjectReferences.playableLevel =levelsCount +1; 
 		}
 		if (levelsCount == 15) {
-			float currentZoneTime2;
-			float maxZoneTime2;
-			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime2, out maxZoneTime2, false);
+			float currentZoneTime;
+			float maxZoneTime;
+			ProjectReferences.GameManagerRef.CalculateLevelTimes(levelsCount, out currentZoneTime, out maxZoneTime, false);
 			
-			if(currentZoneTime2 < maxZoneTime2){
+			if(currentZoneTime < maxZoneTime){
 				Debug.Log ("GAME Coplete");
 				// Beating the third zone marks the game complete, and playableLevel stays at 15.
 				ProjectReferences.gameComplete = true;

@@ -414,10 +414,10 @@ public class PopupManager : MonoBehaviour
         TextManager.GetTextWithFormatedMesh("id_levelCompleteText", congrats, ProjectReferences.SuportedFontsRef.fontGui);
         congrats.text = congrats.text.ToUpper();
 
-        TextMesh continuarrr = transform.FindChild("Text_Continue").GetComponent<TextMesh>();
-        TextManager.GetTextWithFormatedMesh("id_continue", continuarrr, ProjectReferences.SuportedFontsRef.fontGui);
-        continuarrr.text = continuarrr.text.ToUpper();
-        TextManager.ResizeMesh(continuarrr);
+        TextMesh continueText = transform.FindChild("Text_Continue").GetComponent<TextMesh>();
+        TextManager.GetTextWithFormatedMesh("id_continue", continueText, ProjectReferences.SuportedFontsRef.fontGui);
+        continueText.text = continueText.text.ToUpper();
+        TextManager.ResizeMesh(continueText);
 
         TextMesh restart = transform.FindChild("Text_Restart").GetComponent<TextMesh>();
         TextManager.GetTextWithFormatedMesh("id_restart", restart, ProjectReferences.SuportedFontsRef.fontGui);

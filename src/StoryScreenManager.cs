@@ -22,13 +22,13 @@ public class StoryScreenManager : MonoBehaviour {
 				time.text=time.text.ToUpper();
 				TextManager.ResizeMesh(time);
 				
-				float time1,time2;
+				float currentZoneTime,maxZoneTime;
 				Debug.Log("aaa"+(i+1)*5);
-				ProjectReferences.GameManagerRef.CalculateLevelTimes((i+1)*5,out time1, out time2,false);
-				if(time1>time2){
+				ProjectReferences.GameManagerRef.CalculateLevelTimes((i+1)*5,out currentZoneTime, out maxZoneTime,false);
+				if(currentZoneTime>maxZoneTime){
 					GameObject.Find("Text_Loc"+i+"_Time2_Unlocked").GetComponent<TextMesh>().color=Color.red;
 				}
-				GameObject.Find("Text_Loc"+i+"_Time2_Unlocked").GetComponent<TextMesh>().text=ProjectReferences.TimeManagerRef.GetFormatedTime(time1)+"/"+ProjectReferences.TimeManagerRef.GetFormatedTime(time2);
+				GameObject.Find("Text_Loc"+i+"_Time2_Unlocked").GetComponent<TextMesh>().text=ProjectReferences.TimeManagerRef.GetFormatedTime(currentZoneTime)+"/"+ProjectReferences.TimeManagerRef.GetFormatedTime(maxZoneTime);
 			}
 			for(int i=zone+1;i<=2;i++){
 				Destroy(GameObject.Find("Loc"+i+"_Unlocked"));
